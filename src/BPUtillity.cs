@@ -33,7 +33,7 @@ public class BPUtillity : MonoBehaviour
 		float updateTime = 0f;
 		while(updateTime < limitTime)
 		{
-			updateTime = (float)(DateTime.UtcNow.Ticks - nStart) * 0.0000001f;
+			updateTime = (DateTime.UtcNow.Ticks - nStart) * 0.0000001f;
 			yield return null;
 		}
 		
@@ -56,13 +56,13 @@ public class BPUtillity : MonoBehaviour
 		if (go == null) return;
 		// layerNumber is written as a sorting layer ID, not an index, to every SpriteRenderer,
 		// including inactive ones.
-		foreach (var trans in go.GetComponentsInChildren<SpriteRenderer>(true))
+		foreach (var spriteRenderer in go.GetComponentsInChildren<SpriteRenderer>(true))
 		{
-			trans.sortingLayerID = layerNumber;
+			spriteRenderer.sortingLayerID = layerNumber;
 		}
 	}
 
-	public static IEnumerator LocalPositionMove(Transform moveObjectTransform, Vector3 startPos, Vector3 endPos, float limitTime, Action endFucn = null)
+	public static IEnumerator LocalPositionMove(Transform moveObjectTransform, Vector3 startPos, Vector3 endPos, float limitTime, Action endFunc = null)
 	{
 		float elapsedTime = 0.0f;
 		
@@ -85,7 +85,7 @@ public class BPUtillity : MonoBehaviour
 			}
 		}
 
-		if (endFucn != null) endFucn();
+		if (endFunc != null) endFunc();
 		yield return null;
 	}
 
@@ -103,10 +103,8 @@ public class BPUtillity : MonoBehaviour
 		//스트림 posion 첫 번째로 이동
 		ms.Seek(0,System.IO.SeekOrigin.Begin);
  
-		//메모리 스트림에 기록된 내용을 형식화하여 복사본(t)에 반환
-		T t = (T)f.Deserialize(ms);
- 
-		return t;
+		//메모리 스트림에 기록된 내용을 형식화하여 복사본으로 반환
+		return (T)f.Deserialize(ms);
  
 	}
 
@@ -132,7 +130,7 @@ public class BPUtillity : MonoBehaviour
 		// frame it started.
 		while(updateTime <= state.length)
 		{
-			updateTime = (float)(DateTime.UtcNow.Ticks - nStart) * 0.0000001f;
+			updateTime = (DateTime.UtcNow.Ticks - nStart) * 0.0000001f;
 			yield return null;
 		}
 
