@@ -1,4 +1,4 @@
-// Does the engine's part for each job and prints the results.
+// Does the engine's part for each helper and the character slot, and prints the results.
 using System;
 using System.Threading;
 using TMPro;
@@ -10,7 +10,7 @@ var host = new GameObject("host").AddComponent<BPUtillity>();
 void Frames(int count) { for (int i = 0; i < count; i++) { Thread.Sleep(20); MonoBehaviour.RunFrame(0.1f); } }
 
 var start = DateTime.UtcNow;
-host.StartCoroutine(BPUtillity.SleepEndEvent(() => Console.WriteLine($"1. SleepEndEvent(0.1): {(DateTime.UtcNow - start).TotalSeconds:F2}s"), 0.1f));
+host.StartCoroutine(BPUtillity.SleepEndEvent(() => Console.WriteLine($"SleepEndEvent(0.1): {(DateTime.UtcNow - start).TotalSeconds:F2}s"), 0.1f));
 Frames(10);
 
 var root = new GameObject("root");
@@ -20,9 +20,9 @@ child.SetActive(false);
 var renderer = child.AddComponent<SpriteRenderer>();
 BPUtillity.SetLayerRecursively(root, 5);
 BPUtillity.SetSortingLayer(root, 7);
-Console.WriteLine($"2. SetLayerRecursively(5): {root.layer}, inactive child {child.layer}\n3. SetSortingLayer(7): {renderer.sortingLayerID}");
+Console.WriteLine($"SetLayerRecursively(5): {root.layer}, inactive child {child.layer}\nSetSortingLayer(7): {renderer.sortingLayerID}");
 
-Console.Write("4. LocalPositionMove over 0.5s:");
+Console.Write("LocalPositionMove over 0.5s:");
 host.StartCoroutine(BPUtillity.LocalPositionMove(root.transform, new Vector3(0, 0, 0), new Vector3(10, 0, 0), 0.5f, () => Console.Write(" done")));
 for (int i = 0; i < 6; i++) { MonoBehaviour.RunFrame(0.1f); Console.Write($" {root.transform.localPosition}"); }
 Console.WriteLine();
@@ -31,10 +31,10 @@ var cache = new ClientCashingData();
 cache.FriendsInfoDict["ann"] = new byte[1];
 var copy = BPUtillity.CopyData<ClientCashingData>(cache);
 copy.FriendsInfoDict["bob"] = null;
-Console.WriteLine($"5. CopyData: copy {copy.FriendsInfoDict.Count} friends, source {cache.FriendsInfoDict.Count}");
+Console.WriteLine($"CopyData: copy {copy.FriendsInfoDict.Count} friends, source {cache.FriendsInfoDict.Count}");
 
 var animator = root.AddComponent<Animator>();
-host.StartCoroutine(BPUtillity.ActionEndAnimation(animator, "Attack", () => Console.WriteLine($"6. ActionEndAnimation: Attack (0.1s) {(DateTime.UtcNow - start).TotalSeconds:F2}s")));
+host.StartCoroutine(BPUtillity.ActionEndAnimation(animator, "Attack", () => Console.WriteLine($"ActionEndAnimation: Attack (0.1s) {(DateTime.UtcNow - start).TotalSeconds:F2}s")));
 Frames(3);
 start = DateTime.UtcNow;
 animator.SetState("Attack", 0.1f);
@@ -44,7 +44,7 @@ var image = new GameObject("image").AddComponent<Image>();
 image.sprite = new Sprite { size = new Vector2(200, 50) };
 image.rectTransform.sizeDelta = new Vector2(100, 100);
 BPUtillity.SetImageNativeSize(image);
-Console.Write($"7. SetImageNativeSize: 200x50 in 100 {image.rectTransform.sizeDelta}");
+Console.Write($"SetImageNativeSize: 200x50 in 100 {image.rectTransform.sizeDelta}");
 BPUtillity.SetImageNativeSize(image, 2f);
 Console.WriteLine($", rate 2 {image.rectTransform.sizeDelta}");
 
@@ -53,16 +53,16 @@ image.transform.localPosition = new Vector3(300, 300, 0);
 foreach (var x in new[] { 300f, 600f })
 {
 	Input.mousePosition = new Vector3(x, 300, 0);
-	Console.WriteLine($"8. IsPointerOverUIObject {Input.mousePosition}: {BPUtillity.IsPointerOverUIObject()}");
+	Console.WriteLine($"IsPointerOverUIObject {Input.mousePosition}: {BPUtillity.IsPointerOverUIObject()}");
 }
 
-Console.WriteLine($"9. hexToColor: FF8000 {BPUtillity.hexToColor("FF8000")}, FF800080 {BPUtillity.hexToColor("FF800080")}");
+Console.WriteLine($"hexToColor: FF8000 {BPUtillity.hexToColor("FF8000")}, FF800080 {BPUtillity.hexToColor("FF800080")}");
 
 BPUtillity.SetImageNativeFixedSize(image, 40f);
-Console.WriteLine($"10. SetImageNativeFixedSize(40): {image.rectTransform.sizeDelta}");
+Console.WriteLine($"SetImageNativeFixedSize(40): {image.rectTransform.sizeDelta}");
 
 cache = new ClientCashingData();
-Console.WriteLine($"15. new ClientCashingData: {cache.FriendsInfoDict.Count} friends, {cache.NPCDataDict.Count} NPCs, index {cache.MapStageHalfIndex}");
+Console.WriteLine($"new ClientCashingData: {cache.FriendsInfoDict.Count} friends, {cache.NPCDataDict.Count} NPCs, index {cache.MapStageHalfIndex}");
 
 var slot = new GameObject("slot").AddComponent<CharacterSlot>();
 slot.m_characterImage = slot.gameObject.AddComponent<Image>();
@@ -72,13 +72,13 @@ slot.m_name = new GameObject().AddComponent<TextMeshProUGUI>();
 slot.m_skill = new GameObject().AddComponent<TextMeshProUGUI>();
 void Show(string step) => Console.WriteLine($"{step}: {slot.m_name.text} / {slot.m_skill.text}, {slot.m_characterImage.color} {slot.m_characterImage.rectTransform.sizeDelta}, "
 	+ $"selected {slot.m_selection.gameObject.activeSelf}, count {(slot.m_countText.gameObject.activeSelf ? slot.m_countText.text : "hidden")}, current {ClientDataManager.Instance.GetCurrentCharacter()?.m_id}");
-slot.Initialize(1); Show("11. Initialize(1)");
-slot.Initialize(3); Show("11. Initialize(3), no skill");
-slot.SetSelect(true); Show("12. SetSelect(true)");
-slot.SetSelect(false); Show("12. SetSelect(false)");
-slot.OnClick(); Show("14. OnClick, count 0");
-slot.SetCount(2); Show("13. SetCount(2)");
-slot.AddCount(); Show("13. AddCount");
-slot.OnClick(); Show("14. OnClick");
-slot.Initialize(1); slot.OnClick(); Show("14. Initialize(1), OnClick");
-slot.SetCount(0); Show("13. SetCount(0)");
+slot.Initialize(1); Show("Initialize(1)");
+slot.Initialize(3); Show("Initialize(3), no skill");
+slot.SetSelect(true); Show("SetSelect(true)");
+slot.SetSelect(false); Show("SetSelect(false)");
+slot.OnClick(); Show("OnClick, count 0");
+slot.SetCount(2); Show("SetCount(2)");
+slot.AddCount(); Show("AddCount");
+slot.OnClick(); Show("OnClick");
+slot.Initialize(1); slot.OnClick(); Show("Initialize(1), OnClick");
+slot.SetCount(0); Show("SetCount(0)");

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // One class: the tests share the frame loop.
-public class JobTests
+public class ScriptTests
 {
 	private readonly BPUtillity m_host = new GameObject().AddComponent<BPUtillity>();
 
